@@ -70,4 +70,13 @@ public class Root : MonoBehaviour {
     {
         instance = this;
     }
+
+    void Start ()
+    {
+        // NewHelp writes 3 when its last step shows; from then on the scene starts without it.
+        if (UserData.GetIsNewHelp() < 3)
+        {
+            NewHelp.Create();
+        }
+    }
 }

@@ -16,14 +16,6 @@ public class NewHelpTests
         return root;
     }
 
-    static Root Open()
-    {
-        Root root = Load(2);
-        NewHelp.Create();
-        Frames(1);
-        return root;
-    }
-
     static void Frames(int count)
     {
         for (int i = 0; i < count; i++) MonoBehaviour.RunFrame(1f / 30);
@@ -40,6 +32,15 @@ public class NewHelpTests
     {
         for (int i = 0; i < 1000 && Vector3.Distance(root.ccPlayerTransform.position, root.player.targetpos) > 0; i++) Frames(1);
         Frames(1);
+    }
+
+    [Theory]
+    [InlineData(2, true)]
+    [InlineData(3, false)]
+    public void FirstFrames_OpenTheTutorialUnderTheCanvas_WhileProgressIsBelow3(int progress, bool opens)
+    {
+        Root root = Load(progress);
+        Assert.Equal(opens, WJUtils.FindGameObjectByNameInAllChildren(root.ccCanvas, "NewHelp") != null);
     }
 
     [Fact]
@@ -61,7 +62,7 @@ public class NewHelpTests
     [Fact]
     public void Taps_SendThePlayerToEnemy1_ThenSecondPos_ThenEnemy0_AndHideTheClickArea()
     {
-        Root root = Open();
+        Root root = Load(2);
         NewHelp help = NewHelp.instace;
         Vector3 enemy0 = root.EnemiesTras[0].position;
         foreach (Vector3 target in new[] { root.EnemiesTras[1].position, new Vector3(3, 0, 6), enemy0, enemy0 })
@@ -79,7 +80,7 @@ public class NewHelpTests
     [Fact]
     public void SecondTap_WithinOneUnit_SavesProgress3_AndShowsTheFingerOverEnemy0_Once()
     {
-        Root root = Open();
+        Root root = Load(2);
         NewHelp help = NewHelp.instace;
         Tap();
         WalkToTarget(root);
@@ -107,7 +108,7 @@ public class NewHelpTests
     [Fact]
     public void SetleftMaskImageColor_ChangesOnlyTheAlpha()
     {
-        Open();
+        Load(2);
         NewHelp.instace.ccleft_MaskImage.color = new Color(0.1f, 0.2f, 0.3f, 1);
         NewHelp.SetleftMaskImageColor(0.25f);
         Assert.Equal(new Color(0.1f, 0.2f, 0.3f, 0.25f), NewHelp.instace.ccleft_MaskImage.color);
@@ -116,7 +117,7 @@ public class NewHelpTests
     [Fact]
     public void ChildAccessors_CacheTheirChild_AndFetchItAgainOnceDestroyed()
     {
-        Open();
+        Load(2);
         NewHelp help = NewHelp.instace;
         GameObject finger = help.ccfinger;
         Assert.Same(finger.transform, help.ccfingerTransform);
