@@ -46,6 +46,7 @@ public class NewHelpTests
     [Fact]
     public void Create_MakesOneOverlayUnderTheCanvas_AndAFreshOneOnceItIsDestroyed()
     {
+        NewHelp.IsClick = false;
         Root root = Scene.Load();
         NewHelp help = NewHelp.Create();
         Assert.Same(root.ccCanvasTransform, help.transform.parent);
