@@ -4,26 +4,17 @@ using System;
 using UnityEngine;
 
 Root root = Scene.Load();
-RunFrames(3);
+Scene.RunFrames(3);
 Print("opening");
 for (int tap = 1; Console.ReadLine() != null; tap++)
 {
-    NewHelp help = NewHelp.instace;
-    if (!help.ccCanClickImage.activeInHierarchy)
+    if (!Scene.Tap())
     {
         Console.WriteLine($"tap {tap}: no click area shows, so nothing takes the tap");
         continue;
     }
-    help.ccCanClickImage_Button.onClick.Invoke();
-    int frames = 0;
-    do RunFrames(1);
-    while (++frames < 1000 && Vector3.Distance(root.ccPlayerTransform.position, root.player.targetpos) > 0);
+    Scene.WalkToTarget(root);
     Print($"tap {tap}");
-}
-
-void RunFrames(int count)
-{
-    for (int i = 0; i < count; i++) MonoBehaviour.RunFrame(1f / 30);
 }
 
 void Print(string heading)

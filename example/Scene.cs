@@ -33,6 +33,29 @@ public static class Scene
         return script;
     }
 
+    public static void RunFrames(int count)
+    {
+        for (int i = 0; i < count; i++) MonoBehaviour.RunFrame(1f / 30);
+    }
+
+    /// <summary>A tap on the tutorial's click area as the event system delivers it: only while the area
+    /// shows. Says whether it was delivered.</summary>
+    public static bool Tap()
+    {
+        Button button = NewHelp.instace.ccCanClickImage_Button;
+        if (!button.gameObject.activeInHierarchy) return false;
+        button.onClick.Invoke();
+        return true;
+    }
+
+    /// <summary>Runs frames, at least one and at most 1000, until the player stands at its target.</summary>
+    public static void WalkToTarget(Root root)
+    {
+        int frames = 0;
+        do RunFrames(1);
+        while (++frames < 1000 && Vector3.Distance(root.ccPlayerTransform.position, root.player.targetpos) > 0);
+    }
+
     static GameObject BuildNewHelpPrefab()
     {
         GameObject prefab = new GameObject("NewHelp", typeof(RectTransform), typeof(Canvas), typeof(GraphicRaycaster));

@@ -12,26 +12,8 @@ public class NewHelpTests
         NewHelp.IsClick = false;
         UserData.IsNewHelp.SetValue(progress, false);
         Root root = Scene.Load();
-        Frames(2);
+        Scene.RunFrames(2);
         return root;
-    }
-
-    static void Frames(int count)
-    {
-        for (int i = 0; i < count; i++) MonoBehaviour.RunFrame(1f / 30);
-    }
-
-    /// <summary>A tap as the engine's event system delivers it: on the click area while it shows.</summary>
-    static void Tap()
-    {
-        Assert.True(NewHelp.instace.ccCanClickImage.activeInHierarchy);
-        NewHelp.instace.ccCanClickImage_Button.onClick.Invoke();
-    }
-
-    static void WalkToTarget(Root root)
-    {
-        for (int i = 0; i < 1000 && Vector3.Distance(root.ccPlayerTransform.position, root.player.targetpos) > 0; i++) Frames(1);
-        Frames(1);
     }
 
     [Theory]
@@ -56,7 +38,7 @@ public class NewHelpTests
         NewHelp fresh = NewHelp.Create();
         Assert.True(fresh);
         Assert.NotSame(help, fresh);
-        Frames(1);
+        Scene.RunFrames(1);
         Assert.Equal(0.5f, fresh.ccleft_MaskImage.color.a);
     }
 
@@ -68,13 +50,13 @@ public class NewHelpTests
         Vector3 enemy0 = root.EnemiesTras[0].position;
         foreach (Vector3 target in new[] { root.EnemiesTras[1].position, new Vector3(3, 0, 6), enemy0, enemy0 })
         {
-            Tap();
+            Assert.True(Scene.Tap());
             Assert.Equal(target, root.player.targetpos);
             Assert.True(NewHelp.IsClick);
             Assert.False(help.ccCanClickImage.activeSelf);
             Assert.False(help.ccfinger.activeSelf);
             Assert.Equal(new Color(0, 0, 0, 1f / 255f), help.ccleft_MaskImage.color);
-            WalkToTarget(root);
+            Scene.WalkToTarget(root);
         }
     }
 
@@ -83,12 +65,12 @@ public class NewHelpTests
     {
         Root root = Load(2);
         NewHelp help = NewHelp.instace;
-        Tap();
-        WalkToTarget(root);
-        Tap();
-        Frames(1);
+        Assert.True(Scene.Tap());
+        Scene.WalkToTarget(root);
+        Assert.True(Scene.Tap());
+        Scene.RunFrames(1);
         Assert.Equal(2, UserData.GetIsNewHelp());
-        while (Vector3.Distance(root.ccPlayerTransform.position, root.player.targetpos) >= 1f) Frames(1);
+        while (Vector3.Distance(root.ccPlayerTransform.position, root.player.targetpos) >= 1f) Scene.RunFrames(1);
 
         Assert.Equal(3, UserData.GetIsNewHelp());
         Vector2 point = (Vector2)Camera.main.WorldToScreenPoint(root.EnemiesTras[0].position)
@@ -100,9 +82,9 @@ public class NewHelpTests
         Assert.Equal(0.5f, help.ccleft_MaskImage.color.a);
 
         // With progress at 3 the step does not run again to show what the next tap hides.
-        WalkToTarget(root);
-        Tap();
-        while (Vector3.Distance(root.ccPlayerTransform.position, root.player.targetpos) >= 0.5f) Frames(1);
+        Scene.WalkToTarget(root);
+        Assert.True(Scene.Tap());
+        while (Vector3.Distance(root.ccPlayerTransform.position, root.player.targetpos) >= 0.5f) Scene.RunFrames(1);
         Assert.False(help.ccCanClickImage.activeSelf);
     }
 
