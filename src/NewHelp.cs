@@ -57,7 +57,7 @@ public class NewHelp : MonoBehaviour {
     /// Counts handled taps. At 0 the player goes to EnemiesTras[1], at 1 to secondPos, and from 2
     /// on to EnemiesTras[0]. It never goes past 2.
     /// </summary>
-    int Temp = 0;
+    int mStep = 0;
 
     /// <summary>
     /// Set true on every tap and never cleared in this class.
@@ -571,22 +571,22 @@ public class NewHelp : MonoBehaviour {
     /// </summary>
     private void ClickButton ()
     {
-        if(Temp == 0)
+        if(mStep == 0)
         {
             // EnemiesTras needs at least two entries for this first step.
             Root.instance.player.m_HitInfo.point = Root.instance.EnemiesTras[1].position;
             Root.instance.player.SetPos(Root.instance.player.m_HitInfo.point);
-            Temp += 1;
+            mStep += 1;
         }
-       else if (Temp == 1)
+       else if (mStep == 1)
         {
             Root.instance.player.m_HitInfo.point = secondPos;
             Root.instance.player.SetPos(Root.instance.player.m_HitInfo.point);
-            Temp += 1;
+            mStep += 1;
         }
         else
         {
-            // Temp stays 2 here, so any further tap also lands on EnemiesTras[0].
+            // mStep stays 2 here, so any further tap also lands on EnemiesTras[0].
             Root.instance.player.m_HitInfo.point = Root.instance.EnemiesTras[0].position;
             Root.instance.player.SetPos(Root.instance.player.m_HitInfo.point);
         }
@@ -607,9 +607,9 @@ public class NewHelp : MonoBehaviour {
 	{
         // This runs after the second tap and only while saved progress is 2. It fires once the
         // player is strictly within 1 unit of targetpos.
-        if(Temp == 2 && UserData.GetIsNewHelp() == 2 && Vector3.Distance(Root.instance.ccPlayerTransform.position, Root.instance.player.targetpos) < 1f)
+        if(mStep == 2 && UserData.GetIsNewHelp() == 2 && Vector3.Distance(Root.instance.ccPlayerTransform.position, Root.instance.player.targetpos) < 1f)
         {
-            // Temp stays 2 after this step. Moving saved progress to 3 is the only thing that
+            // mStep stays 2 after this step. Moving saved progress to 3 is the only thing that
             // keeps this block from running again each frame.
             UserData.IsNewHelp.SetValue(3, true);
             Vector3 cc2d_Pos = Root.instance.EnemiesTras[0].position;
