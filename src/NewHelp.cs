@@ -612,13 +612,12 @@ public class NewHelp : MonoBehaviour {
             // mStep stays 2 after this step. Moving saved progress to 3 is the only thing that
             // keeps this block from running again each frame.
             UserData.IsNewHelp.SetValue(3, true);
-            Vector3 cc2d_Pos = Root.instance.EnemiesTras[0].position;
-            // The point goes from world space to screen space with the main camera, then into the
+            // The enemy goes from world space to screen space with the main camera, then into the
             // canvas's local space with the UI camera. This puts the marker over the enemy on
             // screen.
-            Vector2 point22 = RectTransformUtility.WorldToScreenPoint(Camera.main, cc2d_Pos);
+            Vector2 screenPoint = RectTransformUtility.WorldToScreenPoint(Camera.main, Root.instance.EnemiesTras[0].position);
             Vector2 finPoint;
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(Root.instance.ccCanvasTransform as RectTransform, point22, Root.instance.ccUICamera_Camera, out finPoint);
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(Root.instance.ccCanvasTransform as RectTransform, screenPoint, Root.instance.ccUICamera_Camera, out finPoint);
             // The click area and finger share the same point, so the tap target sits under the
             // marker.
             instace.ccCanClickImageTransform.localPosition = new Vector3(finPoint.x, finPoint.y, 0);
