@@ -48,7 +48,7 @@ public class NewHelpTests
         Root root = Load(2);
         NewHelp help = NewHelp.instace;
         Vector3 enemy0 = root.EnemiesTras[0].position;
-        foreach (Vector3 target in new[] { root.EnemiesTras[1].position, new Vector3(3, 0, 6), enemy0, enemy0 })
+        foreach (Vector3 target in new[] { root.EnemiesTras[1].position, NewHelp.secondPos, enemy0, enemy0 })
         {
             Assert.True(Scene.Tap());
             Assert.Equal(target, root.player.targetpos);
@@ -73,7 +73,7 @@ public class NewHelpTests
         while (Vector3.Distance(root.ccPlayerTransform.position, root.player.targetpos) >= 1f) Scene.RunFrames(1);
 
         Assert.Equal(3, UserData.GetIsNewHelp());
-        Vector2 point = (Vector2)Camera.main.WorldToScreenPoint(root.EnemiesTras[0].position)
+        Vector2 point = Camera.main.WorldToScreenPoint(root.EnemiesTras[0].position)
             - root.ccUICamera_Camera.WorldToScreenPoint(root.ccCanvasTransform.position);
         Assert.Equal(new Vector3(point.x, point.y, 0), help.ccfingerTransform.localPosition);
         Assert.Equal(new Vector3(point.x, point.y, 0), help.ccCanClickImageTransform.localPosition);
