@@ -48,7 +48,7 @@ public class NewHelpTests
         Root root = Load(2);
         NewHelp help = NewHelp.instace;
         Vector3 enemy0 = root.EnemiesTras[0].position;
-        foreach (Vector3 target in new[] { root.EnemiesTras[1].position, NewHelp.secondPos, enemy0, enemy0 })
+        foreach (Vector3 target in new[] { root.EnemiesTras[1].position, new Vector3(3, 0, 6), enemy0, enemy0 })
         {
             Assert.True(Scene.Tap());
             Assert.Equal(target, root.player.targetpos);
